@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace DorreTra.Utils
+{
+    class ServerSelection
+    {
+        static Profile profile1 = App.GetProfile();
+
+        /// <summary>
+        /// Returns null when no server matches. Otherwise profile.selectedCityList ends up holding
+        /// the other servers of the city, minus the one returned.
+        /// </summary>
+        public static ServerInfo GetBestCity(string Country, string City, List<ServerInfo> servers)
+        {
+            List<ServerInfo> temp = servers.Where(s => s.Country == Country && s.City == City).ToList();
+
+            // Shares the same list as temp, so the removals below also change the profile's list.
+            MainWindow.profile.selectedCityList = temp;
+
+            if (temp.Count == 1)
+            {
+                ServerInfo server = temp[0];
+
+                MainWindow.profile.selectedCityList.Remove(server);
+                return server;
+            }
+
+            if (temp.Count < 1)
+            {
+                return null;
+            }
+
+            // The least-loaded server in the city picks the Domain. The next step searches all
+            // servers with that Domain, not only this city.
+            ServerInfo serverTemp = temp.Find(s => s.LoadPercent == temp.Min(t => t.LoadPercent));
+            List<ServerInfo> temp2 = servers.Where(s => s.Domain == serverTemp.Domain).ToList();
+
+            ServerInfo serverTemp2 = temp2.Find(s => s.Connections == temp2.Min(t => t.Connections));
+            // Every server tied on the fewest connections, so the random pick spreads load among
+            // them.
+            List<ServerInfo> temp3 = temp2.Where(s => s.Connections == serverTemp2.Connections).ToList();
+
+            var random = new Random();
+            int index = random.Next(temp3.Count);
+
+
+            MainWindow.profile.selectedCityList.Remove(temp3[index]);
+            return temp3[index];
+        }
+
+        public static ServerInfo GetClosest(List<ServerInfo> servers, UserConnectionInfo userInfo)
+        {
+            // -1 marks "nothing measured yet"; real distances are never negative.
+            double min = -1;
+            ServerInfo closest = null;
+
+            servers.ForEach(s =>
+            {
+                double tempDistance = Distance(Convert.ToDouble(s.ApproximateLatitude), Convert.ToDouble(s.ApproximateLongitude), userInfo.lat, userInfo.lon);
+                if (tempDistance < min || min == -1)
+                {
+                    min = tempDistance;
+                    closest = s;
+                }
+            });
+
+            // An empty list leaves closest null, so this call throws.
+            return GetBestCity(closest.Country, closest.City, servers);
+
+
+        }
+        public static ServerInfo GetRandom(List<ServerInfo> servers)
+        {
+
+            var random = new Random();
+            // An empty list makes the index 0 and servers[0] throws. Cities with more servers are
+            // picked more often.
+            int index = random.Next(0, servers.Count);
+            return GetBestCity(servers[index].Country, servers[index].City, servers);
+        }
+
+        public static double Distance(double lat1, double lon1, double lat2, double lon2)
+        {
+            // Spherical law of cosines on a sphere, with the angles in radians.
+            double rlat1 = Math.PI * lat1 / 180;
+            double rlat2 = Math.PI * lat2 / 180;
+            double theta = lon1 - lon2;
+            double rtheta = Math.PI * theta / 180;
+            double dist =
+                Math.Sin(rlat1) * Math.Sin(rlat2) + Math.Cos(rlat1) *
+                Math.Cos(rlat2) * Math.Cos(rtheta);
+            // Rounding can push the cosine just above 1, where Acos returns NaN.
+            if (dist > 1)
+                dist = 1;
+
+            dist = Math.Acos(dist);
+            dist = dist * 180 / Math.PI;
+            // Degrees of arc times 60 gives nautical miles, and times 1.1515 gives statute miles,
+            // e.g. 1° ≈ 69.09 miles.
+            dist = dist * 60 * 1.1515;
+
+            return dist;
+        }
+    }
+}
