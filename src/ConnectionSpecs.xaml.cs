@@ -40,8 +40,8 @@ namespace DorreTra
                 ip.Foreground = System.Windows.Media.Brushes.White;
                 specBG.Source = connectSourceDM;
             } else {
-                location.Foreground = DalleFen.dratarelTextDark;
-                ip.Foreground = DalleFen.dratarelTextDark;
+                location.Foreground = AXbrush.dratarelTextDark;
+                ip.Foreground = AXbrush.dratarelTextDark;
                 specBG.Source = connectSourceLM;
             }
         }

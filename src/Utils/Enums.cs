@@ -2,7 +2,7 @@ using System.Data;
 
 namespace DorreTra.Utils
 {
-    public class Enums
+    namespace Enums
     {
         /// <summary>
         /// Declaration order fixes each state's integer value; Disconnected is 0 and so the
