@@ -1,5 +1,7 @@
 using DorreTra.Utils;
 using Newtonsoft.Json;
+using System;
+using System.IO;
 using Xunit;
 
 namespace DorreTra.Tests
@@ -24,10 +26,19 @@ namespace DorreTra.Tests
             Assert.Null(info.Domain);
 
             ServerInfoList list = ServerInfoList.DecodeClientFrame("{\"ServerInfo\":[{\"City\":\"Oslo\"},{\"City\":\"Bergen\"}]}");
-            Assert.Equal(new[] { "Oslo", "Bergen" }, System.Array.ConvertAll(list.ServerList, s => s.City));
+            Assert.Equal(new[] { "Oslo", "Bergen" }, Array.ConvertAll(list.ServerList, s => s.City));
             Assert.Null(ServerInfoList.DecodeClientFrame("{\"ServerList\":[{\"City\":\"Oslo\"}]}").ServerList);
 
             Assert.ThrowsAny<JsonException>(() => ServerInfo.DecodeClientFrame("{\"City\":"));
+
+            // The shipped server list, with the flag that ConnectionSpecs loads for each country.
+            string resources = Path.Combine(AppContext.BaseDirectory, "Resources");
+            ServerInfo[] shipped = ServerInfoList.DecodeClientFrame(File.ReadAllText(Path.Combine(resources, "servers.json"))).ServerList;
+            Assert.NotEmpty(shipped);
+            foreach (ServerInfo s in shipped)
+            {
+                Assert.True(File.Exists(Path.Combine(resources, "flag_" + s.Country.Replace(" ", "_").ToLower() + ".png")), s.Country);
+            }
         }
     }
 }
