@@ -7,7 +7,7 @@ namespace DorreTra
     class Colors
     {
         public static System.Drawing.Color dratarelBlue = System.Drawing.Color.FromArgb(23, 143, 225);
-        public static System.Drawing.Color dratarelBlueHover = System.Drawing.Color.FromArgb(155, 23, 143, 255);
+        public static System.Drawing.Color dratarelBlueHover = System.Drawing.Color.FromArgb(155, 23, 143, 225);
         public static System.Drawing.Color dratarelBG = System.Drawing.Color.FromArgb(223, 246, 255);
         public static System.Drawing.Color dratarelBGHover = System.Drawing.Color.FromArgb(155, 223, 246, 255);
         public static System.Drawing.Color dratarelDivider = System.Drawing.Color.FromArgb(205, 230, 246);

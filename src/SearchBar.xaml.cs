@@ -71,6 +71,11 @@ namespace DorreTra
                 SearchText.Foreground = AXbrush.dratarelTextDark;
                 Bar.Source = SourceLM;
             }
+            // The placeholder keeps its grey in either mode.
+            if (SearchText.Text == "Search for a location")
+            {
+                SearchText.Foreground = AXbrush.dratarelGreyMid;
+            }
         }
 
         private void HoverElement_MouseLeave(object sender, MouseEventArgs e)
@@ -159,8 +164,9 @@ namespace DorreTra
             if (e.LeftButton == MouseButtonState.Pressed)
             {
                 // With the box already empty, focus moves to the zero-size FocusButton so the box
-                // loses focus and LostFocus restores the placeholder. Otherwise only the text is
-                // cleared and focus stays put.
+                // loses focus and LostFocus restores the placeholder. Otherwise the text is
+                // cleared and focus stays put; a box that has already lost focus gets the
+                // placeholder back at once.
                 if (SearchText.Text == "")
                 {
                     this.FocusButton.Focus();
@@ -168,6 +174,10 @@ namespace DorreTra
                 else
                 {
                     SearchText.Text = "";
+                    if (!SearchText.IsFocused)
+                    {
+                        SearchBar_LostFocus(sender, e);
+                    }
                 }
 
             }
