@@ -73,21 +73,21 @@ namespace DorreTra
         /// Clears all three areas first so at most one is highlighted. A string other than
         /// "locations", "settings" or "notifications" leaves none highlighted.
         /// </summary>
-        public void MouseEvents(String locationBool)
+        public void MouseEvents(String section)
         {
             locationsArea.Fill = AXbrush.Transparent;
             settingsArea.Fill = AXbrush.Transparent;
             notificationArea.Fill = AXbrush.Transparent;
 
-            if (locationBool == "locations")
+            if (section == "locations")
             {
                 locationsArea.Fill = AXbrush.dratarelBGHover;
             }
-            else if (locationBool == "settings")
+            else if (section == "settings")
             {
                 settingsArea.Fill = AXbrush.dratarelBGHover;
             }
-            else if (locationBool == "notifications")
+            else if (section == "notifications")
             {
                 notificationArea.Fill = AXbrush.dratarelBGHover;
             }
@@ -105,9 +105,9 @@ namespace DorreTra
         /// known section exactly one of the four notification images ends up visible, chosen by the
         /// notification flag. Any other string changes nothing.
         /// </summary>
-        public void ClickEvents(String locationBool, bool notification)
+        public void ClickEvents(String section, bool notification)
         {
-            if (locationBool == "locations")
+            if (section == "locations")
             {
                 locations.Visibility = Visibility.Hidden;
                 locationsFilled.Visibility = Visibility.Visible;
@@ -127,7 +127,7 @@ namespace DorreTra
                     notificationOffFilled.Visibility = Visibility.Hidden;
                 }
             }
-            else if (locationBool == "settings")
+            else if (section == "settings")
             {
                 locations.Visibility = Visibility.Visible;
                 locationsFilled.Visibility = Visibility.Hidden;
@@ -148,7 +148,7 @@ namespace DorreTra
                     notificationOffFilled.Visibility = Visibility.Hidden;
                 }
             }
-            else if (locationBool == "notifications")
+            else if (section == "notifications")
             {
                 settings.Visibility = Visibility.Visible;
                 locations.Visibility = Visibility.Visible;
