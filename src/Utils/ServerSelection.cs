@@ -6,7 +6,7 @@ namespace DorreTra.Utils
 {
     class ServerSelection
     {
-        static Profile profile1 = App.GetProfile();
+        static Profile profile = App.GetProfile();
 
         /// <summary>
         /// Returns null when no server matches. Otherwise profile.selectedCityList ends up holding
@@ -14,40 +14,41 @@ namespace DorreTra.Utils
         /// </summary>
         public static ServerInfo GetBestCity(string Country, string City, List<ServerInfo> servers)
         {
-            List<ServerInfo> temp = servers.Where(s => s.Country == Country && s.City == City).ToList();
+            List<ServerInfo> cityServers = servers.Where(s => s.Country == Country && s.City == City).ToList();
 
-            // Shares the same list as temp, so the removals below also change the profile's list.
-            MainWindow.profile.selectedCityList = temp;
+            // Shares the same list as cityServers, so the removals below also change the
+            // profile's list.
+            MainWindow.profile.selectedCityList = cityServers;
 
-            if (temp.Count == 1)
+            if (cityServers.Count == 1)
             {
-                ServerInfo server = temp[0];
+                ServerInfo server = cityServers[0];
 
                 MainWindow.profile.selectedCityList.Remove(server);
                 return server;
             }
 
-            if (temp.Count < 1)
+            if (cityServers.Count < 1)
             {
                 return null;
             }
 
             // The least-loaded server in the city picks the Domain. The next step searches all
             // servers with that Domain, not only this city.
-            ServerInfo serverTemp = temp.Find(s => s.LoadPercent == temp.Min(t => t.LoadPercent));
-            List<ServerInfo> temp2 = servers.Where(s => s.Domain == serverTemp.Domain).ToList();
+            ServerInfo leastLoaded = cityServers.Find(s => s.LoadPercent == cityServers.Min(t => t.LoadPercent));
+            List<ServerInfo> domainServers = servers.Where(s => s.Domain == leastLoaded.Domain).ToList();
 
-            ServerInfo serverTemp2 = temp2.Find(s => s.Connections == temp2.Min(t => t.Connections));
+            ServerInfo fewestConnections = domainServers.Find(s => s.Connections == domainServers.Min(t => t.Connections));
             // Every server tied on the fewest connections, so the random pick spreads load among
             // them.
-            List<ServerInfo> temp3 = temp2.Where(s => s.Connections == serverTemp2.Connections).ToList();
+            List<ServerInfo> tiedServers = domainServers.Where(s => s.Connections == fewestConnections.Connections).ToList();
 
             var random = new Random();
-            int index = random.Next(temp3.Count);
+            int index = random.Next(tiedServers.Count);
 
 
-            MainWindow.profile.selectedCityList.Remove(temp3[index]);
-            return temp3[index];
+            MainWindow.profile.selectedCityList.Remove(tiedServers[index]);
+            return tiedServers[index];
         }
 
         public static ServerInfo GetClosest(List<ServerInfo> servers, UserConnectionInfo userInfo)
@@ -58,10 +59,10 @@ namespace DorreTra.Utils
 
             servers.ForEach(s =>
             {
-                double tempDistance = Distance(Convert.ToDouble(s.ApproximateLatitude), Convert.ToDouble(s.ApproximateLongitude), userInfo.lat, userInfo.lon);
-                if (tempDistance < min || min == -1)
+                double distance = Distance(Convert.ToDouble(s.ApproximateLatitude), Convert.ToDouble(s.ApproximateLongitude), userInfo.lat, userInfo.lon);
+                if (distance < min || min == -1)
                 {
-                    min = tempDistance;
+                    min = distance;
                     closest = s;
                 }
             });
