@@ -38,10 +38,10 @@ namespace DorreTra.Utils
             ServerInfo leastLoaded = cityServers.Find(s => s.LoadPercent == cityServers.Min(t => t.LoadPercent));
             List<ServerInfo> domainServers = servers.Where(s => s.Domain == leastLoaded.Domain).ToList();
 
-            ServerInfo fewestConnections = domainServers.Find(s => s.Connections == domainServers.Min(t => t.Connections));
+            ServerInfo leastConnected = domainServers.Find(s => s.Connections == domainServers.Min(t => t.Connections));
             // Every server tied on the fewest connections, so the random pick spreads load among
             // them.
-            List<ServerInfo> tiedServers = domainServers.Where(s => s.Connections == fewestConnections.Connections).ToList();
+            List<ServerInfo> tiedServers = domainServers.Where(s => s.Connections == leastConnected.Connections).ToList();
 
             var random = new Random();
             int index = random.Next(tiedServers.Count);
